@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace IMCInputTransformer.Tests
+{
+	public class TransformerTests
+	{
+		static readonly string Sample = Path.Combine (AppContext.BaseDirectory, "PSP1.sch");
+
+		static string TempDir ()
+		{
+			string dir = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ()) + "/";
+			Directory.CreateDirectory (dir);
+			return dir;
+		}
+
+		[Fact]
+		public void ShortenTransformWritesInstanceAndOptimalSchedule ()
+		{
+			string inDir = TempDir (), outDir = TempDir ();
+			File.Copy (Sample, inDir + "PSP1.sch");
+			new Transformer (new ShortenGenerator (MainClass.MAX_CRIT)).TransformDirectory (inDir, outDir, true);
+
+			Data orig = new Data ();
+			orig.load (Sample);
+			string[] lines = File.ReadAllLines (outDir + "PSP1.in");
+			Assert.Equal ("5\t2\t6", lines[0]);
+			int[] level1 = new int[7];
+			foreach (Task task in orig.tasks)
+			{
+				int i = task.id;
+				string pairs = string.Concat (task.successors.Select ((s, j) => "\t" + s + "\t" + task.values[j]));
+				Assert.Equal (i + "\t" + task.successors.Length + pairs, lines[1 + i]);
+
+				int[] d = lines[8 + i].Split ('\t').Select (int.Parse).ToArray ();
+				int crit = d[2];
+				Assert.Equal (new[] { i, i == 0 || i == 6 ? 1 : task.processor }, d.Take (2));
+				Assert.Equal (crit, d.Length - 3);
+				// The original duration is the top level; lower levels never grow.
+				Assert.Equal (task.pOrig, d[2 + crit]);
+				for (int k = 3; k < 2 + crit; k++)
+					Assert.True (d[k] <= d[k + 1]);
+				level1[i] = d[3];
+			}
+
+			// The lags alone force task 6 to start at 9, and the original durations fit within 9.
+			string[] sol = File.ReadAllLines (outDir + "PSP1.sol");
+			Assert.Equal (8, sol.Length);
+			int cmax = int.Parse (sol[0]);
+			Assert.Equal (9, cmax);
+			int[] start = sol.Skip (1).Select (l => int.Parse (l.Split ('\t')[1])).ToArray ();
+			foreach (Task task in orig.tasks)
+			{
+				for (int j = 0; j < task.successors.Length; j++)
+					Assert.True (start[task.successors[j]] - start[task.id] >= task.values[j]);
+				Assert.True (start[task.id] + level1[task.id] <= cmax);
+			}
+		}
+	}
+}
