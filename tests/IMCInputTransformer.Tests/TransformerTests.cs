@@ -27,7 +27,7 @@ namespace IMCInputTransformer.Tests
 			orig.load (Sample);
 			string[] lines = File.ReadAllLines (outDir + "PSP1.in");
 			Assert.Equal ("5\t2\t6", lines[0]);
-			int[] level1 = new int[7];
+			int[][] rows = new int[7][];
 			foreach (Task task in orig.tasks)
 			{
 				int i = task.id;
@@ -42,7 +42,7 @@ namespace IMCInputTransformer.Tests
 				Assert.Equal (task.pOrig, d[2 + crit]);
 				for (int k = 3; k < 2 + crit; k++)
 					Assert.True (d[k] <= d[k + 1]);
-				level1[i] = d[3];
+				rows[i] = d;
 			}
 
 			// The lags alone force task 6 to start at 9, and the original durations fit within 9.
@@ -55,8 +55,16 @@ namespace IMCInputTransformer.Tests
 			{
 				for (int j = 0; j < task.successors.Length; j++)
 					Assert.True (start[task.successors[j]] - start[task.id] >= task.values[j]);
-				Assert.True (start[task.id] + level1[task.id] <= cmax);
+				Assert.True (start[task.id] + rows[task.id][3] <= cmax);
 			}
+			// Tasks on one processor do not overlap at the lower of their two levels.
+			for (int i = 0; i < 7; i++)
+				for (int j = i + 1; j < 7; j++)
+				{
+					int level = 2 + Math.Min (rows[i][2], rows[j][2]);
+					if (rows[i][1] == rows[j][1])
+						Assert.True (start[j] >= start[i] + rows[i][level] || start[i] >= start[j] + rows[j][level]);
+				}
 		}
 	}
 }
