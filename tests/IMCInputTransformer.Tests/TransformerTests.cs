@@ -66,5 +66,67 @@ namespace IMCInputTransformer.Tests
 						Assert.True (start[j] >= start[i] + rows[i][level] || start[i] >= start[j] + rows[j][level]);
 				}
 		}
+
+		[Fact]
+		public void LoadReadsProcessorAndBracketedLags ()
+		{
+			Data data = new Data ();
+			data.load (Sample);
+			// The first non-zero resource column gives the processor, column 3 being processor 1.
+			Assert.Equal (new[] { 0, 1, 1, 1, 2, 2, 0 }, data.tasks.Select (t => t.processor));
+			Assert.Equal (new[] { 6, 1 }, data.tasks[3].successors);
+			Assert.Equal (new[] { 4, -9 }, data.tasks[3].values);
+		}
+
+		[Fact]
+		public void ContradictoryLagsGiveNoSolution ()
+		{
+			string inDir = TempDir (), outDir = TempDir ();
+			// Task 2 must start at least 5 after task 1 and at most 3 after it.
+			File.WriteAllText (inDir + "X.sch", ("2 1 0 0\n0 1 1 1 [0]\n1 1 1 2 [5]\n2 1 2 3 1 [0] [-3]\n3 1 0\n"
+				+ "0 1 0 0\n1 1 2 1\n2 1 3 1\n3 1 0 0\n").Replace (' ', '\t'));
+			new Transformer (new ShortenGenerator (MainClass.MAX_CRIT)).TransformDirectory (inDir, outDir, true);
+
+			Assert.True (File.Exists (outDir + "X.in"));
+			Assert.Equal (new[] { "No solution" }, File.ReadAllLines (outDir + "X.sol"));
+		}
+
+		[Fact]
+		public void ElongateKeepsOriginalDurationAsLevelOne ()
+		{
+			Data data = new Data ();
+			data.load (Sample);
+			new ElongateGenerator ().generate (data);
+			string file = TempDir () + "PSP1.in";
+			data.save (file);
+
+			Assert.Equal ("5\t2\t" + MainClass.MAX_CRIT, File.ReadLines (file).First ());
+			foreach (Task task in data.tasks)
+			{
+				if (task.id == 0 || task.id == 6)
+				{
+					Assert.Equal (new[] { 1, 4 }, new[] { task.processor, task.criticality });
+					Assert.Equal (new int[4], task.p);
+					continue;
+				}
+				Assert.InRange (task.criticality, 1, 4);
+				Assert.Equal (task.criticality, task.p.Length);
+				Assert.Equal (task.pOrig, task.p[0]);
+				for (int k = 1; k < task.p.Length; k++)
+					Assert.True (task.p[k] >= task.p[k - 1]);
+			}
+		}
+
+		[Fact]
+		public void TransformWithoutSolvingWritesOnlyInstances ()
+		{
+			string inDir = TempDir (), outDir = TempDir () + "out/";
+			File.Copy (Sample, inDir + "A.sch");
+			File.Copy (Sample, inDir + "B.sch");
+			File.WriteAllText (inDir + "notes.txt", "");
+			new Transformer (new ShortenGenerator (MainClass.MAX_CRIT)).TransformDirectory (inDir, outDir, false);
+
+			Assert.Equal (new[] { "A.in", "B.in" }, Directory.GetFiles (outDir).Select (Path.GetFileName).OrderBy (f => f));
+		}
 	}
 }
