@@ -13,7 +13,7 @@ namespace IMCInputTransformer
 
 		public ISolution Solve(Data data)
 		{
-			// One model per call; it is never disposed here.
+			// One model per call; it is ended before Solve returns.
 			Cplex cplex = new Cplex ();
 			
 			int numRealior = data.n;
@@ -98,10 +98,12 @@ namespace IMCInputTransformer
 					Console.WriteLine(val + " ");
 				}
 				
+				cplex.End ();
 				return solution;
 			}
 			else
 			{
+				cplex.End ();
 				return new NullSolution();
 			}
 		}

@@ -129,5 +129,13 @@ namespace ILOG.CPLEX
 		{
 			return ((NumVar) v).var.SolutionValue ();
 		}
+
+		/// <summary>
+		/// Releases the native model; the object is not used after this.
+		/// </summary>
+		public void End ()
+		{
+			solver.Dispose ();
+		}
 	}
 }
