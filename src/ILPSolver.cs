@@ -16,10 +16,10 @@ namespace IMCInputTransformer
 			// One model per call; it is ended before Solve returns.
 			Cplex cplex = new Cplex ();
 			
-			int numRealior = data.n;
+			int numRealTasks = data.n;
 			// Two extra tasks wrap the n real ones: index 0 and index n+1, both zero-length
 			// dummies.
-			int numTasks = numRealior + 2;
+			int numTasks = numRealTasks + 2;
 			
 			// Big-M for the disjunctive pairs and upper bound on Cmax.
 			int ub = UpperBound (data);
